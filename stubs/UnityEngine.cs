@@ -57,10 +57,7 @@ public static class Mathf
     public static float Sqrt(float f) => MathF.Sqrt(f);
 }
 
-public static class Time
-{
-    public static float deltaTime { get; internal set; }
-}
+public static class Time { public static float deltaTime { get; internal set; } }
 
 public enum KeyCode { E, LeftShift, Space }
 
@@ -82,20 +79,11 @@ public static class Cursor
     public static bool visible = true;
 }
 
-public static class Debug
-{
-    public static void Log(object message) => Console.WriteLine(message);
-}
+public static class Debug { public static void Log(object message) => Console.WriteLine(message); }
 
-public class HeaderAttribute : Attribute
-{
-    public HeaderAttribute(string header) { }
-}
+public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
 
-public class RequireComponent : Attribute
-{
-    public RequireComponent(Type requiredComponent) { }
-}
+public class RequireComponent : Attribute { public RequireComponent(Type requiredComponent) { } }
 
 public class Object
 {
@@ -112,12 +100,7 @@ public class GameObject : Object
     public Transform transform { get; }
     readonly List<Component> components = new();
     public GameObject() { transform = AddComponent<Transform>(); Engine.objects.Add(this); }
-    public T AddComponent<T>() where T : Component, new()
-    {
-        var c = new T { gameObject = this };
-        components.Add(c);
-        return c;
-    }
+    public T AddComponent<T>() where T : Component, new() { var c = new T { gameObject = this }; components.Add(c); return c; }
     public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
     internal IEnumerable<T> All<T>() => components.OfType<T>();
     public void SetActive(bool value) => activeSelf = value;
@@ -172,15 +155,9 @@ public class Camera : Component
     public static Camera main => GameObject.FindGameObjectsWithTag("MainCamera").Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null);
 }
 
-public class Material
-{
-    public Color color = new(1, 1, 1, 1);
-}
+public class Material { public Color color = new(1, 1, 1, 1); }
 
-public class Renderer : Component
-{
-    public Material material = new();
-}
+public class Renderer : Component { public Material material = new(); }
 
 // A box of the given size around its object's position.
 public class Collider : Component
@@ -225,10 +202,7 @@ public struct Ray
     public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction; }
 }
 
-public struct RaycastHit
-{
-    public Collider collider;
-}
+public struct RaycastHit { public Collider collider; }
 
 public static class Physics
 {

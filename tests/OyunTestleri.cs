@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// One class, so the tests run one after another: the stand-in's state is static.
+// One class, so that the tests run one at a time: the stand-in's state is static.
 public class OyunTestleri
 {
     static void Kare(Seviye s, int kare, KeyCode? tus = null, string eksen = null, float deger = 0)
@@ -106,14 +106,15 @@ public class OyunTestleri
     {
         var s = new Seviye("PlayerMovement");
         var portal = s.portal.GetComponent<Collider>();
+        var malzeme = s.portal.GetComponent<Renderer>().material;
         Kare(s, 50, null, "Vertical", 1);
         Assert.Equal("Su: 1 / 2", s.sayac.text);
         Assert.False(portal.isTrigger);
-        Assert.Equal(1, s.portal.GetComponent<Renderer>().material.color.a);
+        Assert.Equal(1, malzeme.color.a);
         Kare(s, 50, null, "Vertical", 1);
         Assert.Equal("Su: 2 / 2", s.sayac.text);
         Assert.True(portal.isTrigger);
-        Assert.Equal(0.2f, s.portal.GetComponent<Renderer>().material.color.a);
+        Assert.Equal(0.2f, malzeme.color.a);
         Assert.Equal("Bolum1", SceneManager.loadedScene);
         Kare(s, 50, null, "Vertical", 1);
         Assert.Equal("Bolum2", SceneManager.loadedScene);
