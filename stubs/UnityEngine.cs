@@ -234,13 +234,18 @@ public static class Engine
         Input.previous.Clear();
     }
 
-    internal static List<Collider> Colliders() => objects.Where(o => o.live).SelectMany(o => o.All<Collider>()).Where(c => c.enabled).ToList();
+    static IEnumerable<T> Live<T>() => objects.Where(o => o.live).SelectMany(o => o.All<T>());
+    internal static List<Collider> Colliders() => Live<Collider>().Where(c => c.enabled).ToList();
+    static void Enter(Collider at, Collider other)
+    {
+        foreach (var m in at.gameObject.All<MonoBehaviour>().ToList()) if (other.gameObject.live) m.Call("OnTriggerEnter", other);
+    }
 
     public static void Frame(float deltaTime)
     {
         Time.deltaTime = deltaTime;
         time += deltaTime;
-        var behaviours = objects.Where(o => o.live).SelectMany(o => o.All<MonoBehaviour>()).Where(b => b.enabled).ToList();
+        var behaviours = Live<MonoBehaviour>().Where(b => b.enabled).ToList();
         foreach (var b in behaviours.Where(b => !b.started)) { b.started = true; b.Call("Start"); }
         foreach (var b in behaviours) b.Call("Update");
         foreach (var i in invokes.Where(i => i.due <= time).ToList()) { invokes.Remove(i); i.behaviour.Call(i.method); }
@@ -249,11 +254,7 @@ public static class Engine
         for (int i = 0; i < cs.Count; i++)
             for (int j = i + 1; j < cs.Count; j++)
                 if ((cs[i].isTrigger || cs[j].isTrigger) && cs[i].Overlaps(cs[j])) now.Add((cs[i], cs[j]));
-        foreach (var (a, b) in now.Except(touching))
-        {
-            foreach (var m in a.gameObject.All<MonoBehaviour>().ToList()) if (b.gameObject.live) m.Call("OnTriggerEnter", b);
-            foreach (var m in b.gameObject.All<MonoBehaviour>().ToList()) if (a.gameObject.live) m.Call("OnTriggerEnter", a);
-        }
+        foreach (var (a, b) in now.Except(touching)) { Enter(a, b); Enter(b, a); }
         touching = now;
         Input.previous = new(Input.heldKeys);
     }
